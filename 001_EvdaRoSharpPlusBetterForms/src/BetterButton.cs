@@ -14,9 +14,7 @@ namespace EvdaRo.SharpPlus.BetterForms
             // With text the click goes to the inner label, which covers the panel; without text
             // the panel itself takes the click.
             if (Text != "") {
-                // The label receives the button's own Location, so it is offset inside the panel
-                // by that amount.
-                this.Text = new BetterLabel(Text, Location, this.Size, 12);
+                this.Text = new BetterLabel(Text, new Point(0, 0), this.Size, 12);
                 this.Text.Click += ClickEvent;
                 Controls.Add(this.Text);
             } else { Click += ClickEvent; }

@@ -66,6 +66,7 @@ namespace EvdaRo.SharpPlus.BetterForms {
             TitleBar.Controls.Add(TitleText);
             ThemeReload.Tick += ReloadTheme;
             Resize += Resized;
+            Resized(this, EventArgs.Empty);
         }
         internal void WindowDragDown(object Sender, MouseEventArgs E) {
             IsMouseDown = true;

@@ -18,7 +18,7 @@ namespace EvdaRo.SharpPlus.Serialization
         /// concurrent loads or lookups can fail.
         /// </summary>
         internal static WebClient FileDownloader = new WebClient();
-        public static readonly string RepoUrl = "https://apps.example/repo/raw/Apps/";
+        public static readonly string RepoUrl = Environment.GetEnvironmentVariable("SHARPPLUS_REPO_URL") ?? "https://apps.example/repo/raw/Apps/";
         public static List<string> AppList = new List<string>();
         /// <summary>
         /// Which loading mode to use. Only applicable to installed programs.

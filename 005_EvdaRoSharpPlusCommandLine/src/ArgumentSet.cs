@@ -28,23 +28,22 @@ namespace EvdaRo.SharpPlus.CommandLine
 
       for (long i = SkipCommand ? 0 : 1; i < Raw.Length; i++)
       {
-        // Rewrites the caller's array in place, dropping the leading '-'.
+        // Drops the leading '-' from a copy, leaving the caller's array as it was.
         if (Raw[i][0] == '-')
         {
-          Raw[i] = Raw[i].Remove(0, 1);
+          string Flag = Raw[i].Remove(0, 1);
 
-          if (Raw[i].Contains("="))
+          if (Flag.Contains("="))
           {
-            // Only the text before the first '=' and after it up to any second '=' is kept, so
-            // "-a=b=c" stores a → b.
-            string[] RawFlags = Raw[i].Split(new char[] { '=' });
+            // The value is all that follows the first '=', so "-a=b=c" stores a → b=c.
+            string[] RawFlags = Flag.Split(new char[] { '=' }, 2);
 
             output.Flags.Add(RawFlags[0], RawFlags[1]);
           }
           else
           {
             // A flag without '=' is stored with a null value.
-            output.Flags.Add(Raw[i], null);
+            output.Flags.Add(Flag, null);
           }
         }
         else
