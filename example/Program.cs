@@ -38,8 +38,9 @@ namespace Example
             // The buttons' Names are "<index>¬<key>"; a text button's click comes from its label.
             EventHandler Pressed = (Sender, E) =>
             {
-                string[] Parts = ((Control)Sender).Parent.Name.Split('¬');
-                ((SideBar)((Control)Sender).Parent.Parent).ButtonPressed(int.Parse(Parts[0]), Parts[1]);
+                Control Button = ((Control)Sender).Parent;
+                string[] Parts = Button.Name.Split('¬');
+                ((SideBar)Button.Parent).ButtonPressed(int.Parse(Parts[0]), Parts[1]);
             };
             SideBar Bar = new SideBar(80, 32, Color.FromArgb(32, 32, 32), new Dictionary<string, BetterButton>()
             {
