@@ -39,7 +39,7 @@ namespace EvdaRo.SharpPlus.Tests
         {
             TUIWindow Window = new TUIWindow(new Size(20, 6), Point.Empty, "Log", new List<KeyboardShortcut>() { new KeyboardShortcut(ConsoleKey.Q, "Quit", () => { }) })
             {
-                UpdateEvent = () => new List<string>() { "hi" }
+                UpdateEvent = () => new List<string>() { "hi", "a line longer than the window" }
             };
             // The test host has no console to position the cursor in, so the rows come in the
             // order written; the keybind bar is drawn over the last content row.
@@ -47,7 +47,7 @@ namespace EvdaRo.SharpPlus.Tests
                 "╔═════╗ Log ╔══════╗" +
                 "║     ╚═════╝      ║" +
                 "║ hi               ║" +
-                "║                  ║" +
+                "║ a line longer tha║" +
                 "║                  ║" +
                 "╚═════════╗        ║" +
                 " Q = Quit ╚════════╝", Helpers.CaptureConsole(Window.Draw));
@@ -57,7 +57,7 @@ namespace EvdaRo.SharpPlus.Tests
         public void TUIWindowMovesAndResizesWithinItsLimitsAndRunsEveryMatchingKeybind()
         {
             int Runs = 0;
-            TUIWindow Window = new TUIWindow(new Size(11, 11), new Point(1, 1), "Log", new List<KeyboardShortcut>()
+            TUIWindow Window = new TUIWindow(new Size(34, 11), new Point(1, 1), "Log", new List<KeyboardShortcut>()
             {
                 new KeyboardShortcut(ConsoleKey.Q, "Quit", () => Runs++),
                 new KeyboardShortcut(ConsoleKey.Q, "Also", () => Runs++),
@@ -69,15 +69,22 @@ namespace EvdaRo.SharpPlus.Tests
             Assert.Equal(Point.Empty, Window.Location);
             foreach (ConsoleKey Key in new[] { ConsoleKey.W, ConsoleKey.W, ConsoleKey.A, ConsoleKey.A, ConsoleKey.A })
                 Press(Window, Key, true);
-            // Height stops at the content count plus 10, width at the title length plus 6.
-            Assert.Equal(new Size(9, 10), Window.Size);
+            // Height stops at the content count plus 9, width at the keybind bar's text length
+            // plus 4, so the bar still draws.
+            Assert.Equal(new Size(32, 10), Window.Size);
+            Helpers.CaptureConsole(Window.Draw);
+            // Without a keybind bar the width stops at the title length plus 6.
+            TUIWindow Bare = new TUIWindow(new Size(11, 11), Point.Empty, "Log", new List<KeyboardShortcut>());
+            for (int i = 0; i < 3; i++)
+                Press(Bare, ConsoleKey.A, true);
+            Assert.Equal(9, Bare.Size.Width);
             // The test host's console is 0 by 0, so nothing may move or grow down or right.
             foreach (ConsoleKey Key in new[] { ConsoleKey.S, ConsoleKey.D })
             {
                 Press(Window, Key);
                 Press(Window, Key, true);
             }
-            Assert.Equal(new Rectangle(0, 0, 9, 10), new Rectangle(Window.Location, Window.Size));
+            Assert.Equal(new Rectangle(0, 0, 32, 10), new Rectangle(Window.Location, Window.Size));
             Press(Window, ConsoleKey.Q);
             Assert.Equal(2, Runs);
         }

@@ -23,7 +23,7 @@ namespace EvdaRo.SharpPlus.BetterForms {
         internal Point LastLocation;
         /// <summary>
         /// Enabled at construction, so theme polling runs every 100 ms for the form's whole life,
-        /// even before it is shown.
+        /// even before it is shown; it is disposed with the form.
         /// </summary>
         internal Timer ThemeReload = new Timer() { Enabled = true, Interval = 100 };
         /// <summary>
@@ -65,6 +65,7 @@ namespace EvdaRo.SharpPlus.BetterForms {
             TitleText.MouseUp += WindowDragUp;
             TitleBar.Controls.Add(TitleText);
             ThemeReload.Tick += ReloadTheme;
+            Disposed += (Sender, E) => { ThemeReload.Dispose(); };
             Resize += Resized;
             Resized(this, EventArgs.Empty);
         }
@@ -112,9 +113,8 @@ namespace EvdaRo.SharpPlus.BetterForms {
             CloseButton.Location = new Point(Width - 24, CloseButton.Height / 2);
         }
         internal void ReloadTheme(object Sender, EventArgs E) {
-            // Only the title bar color is compared, so a theme change that keeps that color leaves
-            // the other colors untouched.
-            if (TitleBar.BackColor != ThemeEngine.LoadedTheme.TitleBar) {
+            // Every themed color is compared, so a theme that changes any of them is applied.
+            if (TitleBar.BackColor != ThemeEngine.LoadedTheme.TitleBar || MinimizeButton.BackColor != ThemeEngine.LoadedTheme.MinimizeButton || ResizeButton.BackColor != ThemeEngine.LoadedTheme.MaximizeButton || CloseButton.BackColor != ThemeEngine.LoadedTheme.CloseButton || this.BackColor != ThemeEngine.LoadedTheme.Background) {
                 TitleBar.BackColor = ThemeEngine.LoadedTheme.TitleBar;
                 MinimizeButton.BackColor = ThemeEngine.LoadedTheme.MinimizeButton;
                 ResizeButton.BackColor = ThemeEngine.LoadedTheme.MaximizeButton;
@@ -131,11 +131,12 @@ namespace EvdaRo.SharpPlus.BetterForms {
         /// </summary>
         public AboutBox() : base(AppInfo.LoadedInfo.Name + " - About", true) {}
         /// <summary>
-        /// Each call adds the handler and new labels and a new logo again, so later calls stack
-        /// duplicates.
+        /// Only the first call adds the handler, the labels and the logo; later calls only run
+        /// Show.
         /// </summary>
         public void Show(FormClosedEventHandler CloseEvent, Image Logo) {
             Show();
+            if (this.Logo != null) { return; }
             FormClosed += CloseEvent;
             this.Size = new Size(400, 500);
             Controls.Add(new BetterLabel(AppInfo.LoadedInfo.Stringify(), new Point(0, this.Height - 130), new Size(Width, 20), 12));

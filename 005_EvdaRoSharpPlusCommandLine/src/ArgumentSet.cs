@@ -29,7 +29,7 @@ namespace EvdaRo.SharpPlus.CommandLine
       for (long i = SkipCommand ? 0 : 1; i < Raw.Length; i++)
       {
         // Drops the leading '-' from a copy, leaving the caller's array as it was.
-        if (Raw[i][0] == '-')
+        if (Raw[i].StartsWith("-", System.StringComparison.Ordinal))
         {
           string Flag = Raw[i].Remove(0, 1);
 
@@ -38,12 +38,12 @@ namespace EvdaRo.SharpPlus.CommandLine
             // The value is all that follows the first '=', so "-a=b=c" stores a → b=c.
             string[] RawFlags = Flag.Split(new char[] { '=' }, 2);
 
-            output.Flags.Add(RawFlags[0], RawFlags[1]);
+            output.Flags[RawFlags[0]] = RawFlags[1];
           }
           else
           {
-            // A flag without '=' is stored with a null value.
-            output.Flags.Add(Flag, null);
+            // A flag without '=' is stored with a null value; a repeated flag keeps its last value.
+            output.Flags[Flag] = null;
           }
         }
         else

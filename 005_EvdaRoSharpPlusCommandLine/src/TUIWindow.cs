@@ -49,9 +49,9 @@ namespace EvdaRo.SharpPlus.CommandLine
         // blank.
         if (y - Location.Y - 2 < Content.Count)
         {
-          // Pads each line so the right border lands at the window width; 3 covers both borders
-          // and the leading space.
-          Console.Write("║ " + Content[y - Location.Y - 2] + new string(' ', Size.Width - Content[y - Location.Y - 2].Length - 3) + "║");
+          // Pads or clips each line so the right border lands at the window width; 3 covers both
+          // borders and the leading space.
+          Console.Write("║ " + Content[y - Location.Y - 2].PadRight(Size.Width - 3).Substring(0, Size.Width - 3) + "║");
         }
         else
         {
@@ -126,9 +126,11 @@ namespace EvdaRo.SharpPlus.CommandLine
           {
             if (Key.Modifiers.HasFlag(ConsoleModifiers.Shift))
             {
-              // Keeps the width at or above the title length plus 6, which keeps the title padding
-              // in Draw from going negative.
-              if (Size.Width > Title.Length + 6)
+              // Keeps the width at or above the title length plus 6 and the keybind bar's text
+              // length plus 4, which keeps the title and bar padding in Draw from going negative.
+              int KeybindLength = 0;
+              Keybinds.ForEach(Keybind => KeybindLength += (Keybind.Key.ToString().ToUpper() + " = " + Keybind.ActionName + " ").Length);
+              if (Size.Width > Title.Length + 6 && Size.Width > KeybindLength + 4)
               {
                 Size.Width--;
               }
