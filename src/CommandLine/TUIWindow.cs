@@ -34,12 +34,12 @@ namespace EvdaRo.SharpPlus.CommandLine
       Console.SetCursorPosition(Location.X, Location.Y);
       // Splits the width left after the title and its four frame characters and two spaces evenly;
       // with width 20 and title "Log" that leaves 11, giving 5 on the left and 6 on the right.
-      int OddOrEven = (Size.Width - Title.Length - 6) / 2;
+      int HalfPadding = (Size.Width - Title.Length - 6) / 2;
       bool Odd = (Size.Width - Title.Length - 6) % 2 == 1;
-      Console.Write("╔" + new string('═', OddOrEven) + "╗ " + Title + " ╔" + new string('═', OddOrEven + (Odd ? 1 : 0)) + "╗");
+      Console.Write("╔" + new string('═', HalfPadding) + "╗ " + Title + " ╔" + new string('═', HalfPadding + (Odd ? 1 : 0)) + "╗");
 
       Console.SetCursorPosition(Location.X, Location.Y + 1);
-      Console.Write("║" + new string(' ', OddOrEven) + "╚" + new string('═', Title.Length + 2) + "╝" + new string(' ', OddOrEven + (Odd ? 1 : 0)) + "║");
+      Console.Write("║" + new string(' ', HalfPadding) + "╚" + new string('═', Title.Length + 2) + "╝" + new string(' ', HalfPadding + (Odd ? 1 : 0)) + "║");
 
       for (int y = Location.Y + 2; y < Location.Y + Size.Height - 1; y++)
       {
