@@ -32,8 +32,7 @@ namespace EvdaRo.SharpPlus.Serialization
         public static void Save<DataClass>(this DataClass Src, string FileName)
         {
             // Config files are written unindented, unlike the serializer's indented default.
-            string Json = JSONSerializer.Serialize(Src, false);
-            File.WriteAllText(FileName, Json);
+            File.WriteAllText(FileName, JSONSerializer.Serialize(Src, false));
         }
     }
 }
