@@ -60,12 +60,7 @@ namespace EvdaRo.SharpPlus.CommandLine
       }
 
       // Draws the keybind bar at the bottom of the UI window.
-      string KeybindText = "";
-
-      for (int i = 0; i < Keybinds.Count; i++)
-      {
-        KeybindText += Keybinds[i].Key.ToString().ToUpper() + " = " + Keybinds[i].ActionName + " ";
-      }
+      string KeybindText = KeybindBarText();
 
       Console.SetCursorPosition(Location.X, Location.Y + Size.Height - 2);
       // The bar's frame is sized from the shortcut text, so the window must be at least its length
@@ -74,6 +69,22 @@ namespace EvdaRo.SharpPlus.CommandLine
 
       Console.SetCursorPosition(Location.X, Location.Y + Size.Height - 1);
       Console.Write(" " + KeybindText + "╚" + new string('═', Size.Width - KeybindText.Length - 3) + "╝");
+    }
+
+    /// <summary>
+    /// The keybind bar's text, "KEY = Action " for each shortcut; Draw writes it and Controls keeps
+    /// the width above its length.
+    /// </summary>
+    internal string KeybindBarText()
+    {
+      string KeybindText = "";
+
+      for (int i = 0; i < Keybinds.Count; i++)
+      {
+        KeybindText += Keybinds[i].Key.ToString().ToUpper() + " = " + Keybinds[i].ActionName + " ";
+      }
+
+      return KeybindText;
     }
 
     public virtual void Controls(ConsoleKeyInfo Key)
@@ -128,9 +139,7 @@ namespace EvdaRo.SharpPlus.CommandLine
             {
               // Keeps the width at or above the title length plus 6 and the keybind bar's text
               // length plus 4, which keeps the title and bar padding in Draw from going negative.
-              int KeybindLength = 0;
-              Keybinds.ForEach(Keybind => KeybindLength += (Keybind.Key.ToString().ToUpper() + " = " + Keybind.ActionName + " ").Length);
-              if (Size.Width > Title.Length + 6 && Size.Width > KeybindLength + 4)
+              if (Size.Width > Title.Length + 6 && Size.Width > KeybindBarText().Length + 4)
               {
                 Size.Width--;
               }
